@@ -10,7 +10,7 @@ public class RateUsMenuListener : MonoBehaviour {
 		// Marks the app as rated; Later only closes the dialog and records nothing.
 		Application.OpenURL(AndroidNativeConstants.ratepopubUrl);
 
-		ControllerScript.userHasRatedApp();
+		AndroidNativeConstants.userHasRatedApp();
 		Destroy(transform.root.gameObject);
 	}
 

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// On the object tagged UI: shows the ad that goes with AdConstants.currentState and hands out the
+/// rewarded video's reward.
+/// </summary>
+public class AdController : MonoBehaviour {
+
+	// Coins a watched video gives from the coins alert.
+	public static int rewardedVideoCoins = 50;
+
+	/// <summary>
+	/// A banner on the main menu and an interstitial on pause and on the half-time summary, none of
+	/// them once ads are turned off; a rewarded video on request.
+	/// </summary>
+	public void ChangeState() {
+		bool adsRemoved = PlayerPrefs.GetInt(AndroidNativeConstants.REMOVE_ADS_KEY, 0) == 1;
+		switch (AdConstants.currentState) {
+		case AdConstants.States.OnMainMenu:
+			if (!adsRemoved) {
+				AdNetwork.ShowBanner();
+			}
+			break;
+		case AdConstants.States.OnPause:
+		case AdConstants.States.OnHalfSummaryMenu:
+			if (!adsRemoved) {
+				AdNetwork.ShowInterstitial();
+			}
+			break;
+		case AdConstants.States.OnRewarded:
+			AdNetwork.ShowRewardedVideo(rewardedVideoWatched);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// A map level reward unlocks the next opponent; from the coins alert it adds coins.
+	/// </summary>
+	void rewardedVideoWatched() {
+		if (GameConstants.rewardCurrentState == GameConstants.AdRewardStates.MapLevel) {
+			Debug.Log("Reward callback");
+			WorldMapMenuListener.share.unlockCountry();
+		} else {
+			GameConstants.updateCoins(GameConstants.getCoins() + rewardedVideoCoins);
+		}
+	}
+}

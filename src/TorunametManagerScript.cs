@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TorunametManagerScript : MonoBehaviour {
+
+	public static TorunametManagerScript instance;
+
+	void Awake () {
+		instance = this;
+	}
+}
