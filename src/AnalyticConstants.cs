@@ -52,7 +52,7 @@ public class AnalyticConstants : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only updates the in-memory counters. Nothing here writes them back to PlayerPrefs.
+	/// Raises the counters and stores each one it raises in PlayerPrefs.
 	/// </summary>
 	public  static void UpdateAnalytics()
 	{
@@ -65,6 +65,7 @@ public class AnalyticConstants : MonoBehaviour {
 		{
 			MaximumLevelPlayed++;
 			MaximumLevelPlayed = GameConstants.MapLevelNo;
+			saveMaximumLevelPlayed (MaximumLevelPlayed);
 			
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			
@@ -77,6 +78,7 @@ public class AnalyticConstants : MonoBehaviour {
 		{
 			initialMaximumLevelPlayed++;
 			initialMaximumLevelPlayed = GameConstants.MapLevelNo;
+			saveinitialMaximumLevelPlayed (initialMaximumLevelPlayed);
 			
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			

@@ -78,6 +78,7 @@ public class MatchSummaryMenuListener : MonoBehaviour
 		if (gameObject.name.Equals ("MainMenuButton")) {
 			ControllerScript.LoadMenuScene ();
 		} else if (gameObject.name.Equals ("RematchButton")) {
+			ControllerScript.LoadGamePlayScene ();
 		}
 	}
 }

@@ -117,8 +117,8 @@ public class PlayerSkillsManager : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Coins are checked before unlocking. If they fall short, the dialog shows the shortfall, for
-	/// example a price of 150 with 100 coins shows 50.
+	/// Coins are checked before unlocking. If they fall short, the coins alert gets the price and
+	/// shows the shortfall, for example a price of 150 with 100 coins shows 50 more needed.
 	/// </summary>
 	public void unlockPlayerNow()
 	{
@@ -137,7 +137,7 @@ public class PlayerSkillsManager : MonoBehaviour {
 			
 			CoinsAlertMenuListener.itemName = "Player Skills";
 			GameConstants.neededCoins =GameConstants.PlayerPrice[SubstitutePlayersList.subPlayerClicked]  - GameConstants.getCoins();
-			CoinsAlertMenuListener.itemCost =GameConstants.neededCoins;
+			CoinsAlertMenuListener.itemCost =GameConstants.PlayerPrice[SubstitutePlayersList.subPlayerClicked];
 			Instantiate(Resources.Load("SubMenus/CoinsAlertDialog"));
 	
 		}
@@ -213,7 +213,7 @@ public class PlayerSkillsManager : MonoBehaviour {
 		} else{
 		 
 				GameConstants.neededCoins = 20- GameConstants.getCoins();
-				CoinsAlertMenuListener.itemCost = GameConstants.neededCoins; CoinsAlertMenuListener.itemName = "Player Skills";
+				CoinsAlertMenuListener.itemCost = 20; CoinsAlertMenuListener.itemName = "Player Skills";
 				Instantiate(Resources.Load("SubMenus/CoinsAlertDialog"));
 	
 			}

@@ -34,11 +34,11 @@ public class RemoveBreakTimeVideoDialogListener : MonoBehaviour {
     {
         if (gameObject.transform.parent.gameObject.name == "UnlimitedEnergyDialog(Clone)")
         {
-
+            Billing.Purchase("basketball2016.unlimitedenergy", InappPurchaseSuccessfull);
         }
         else if (gameObject.transform.parent.gameObject.name == "RemoveAdsDialog(Clone)")
         {
-
+            Billing.Purchase("basketball2016.removeads", InappPurchaseSuccessfull);
         }
     }
 

@@ -428,22 +428,22 @@ public class WorldMapMenuListener : MonoBehaviour {
                 }
             }
             
-            // Here team keys are read as one-based, "Continent_1" onward, unlike the zero-based
-            // loop in SelectContinent; teamLocks is indexed with i-1.
-            for (int i = 1; i <= limit; i++)
+            // Team keys are zero-based, "Continent_0" onward, as in SelectContinent.
+            for (int i = 0; i < limit; i++)
             {
                 if (GameConstants.isItemUnlocked(selectedItem + "_" + i))
                 {
 					GameConstants.lastCountryUnlocked = i;
-                    teamLocks[i-1].SetActive(false);
-                    teamPointer.transform.parent = teamLocks[i-1].transform.parent.transform;
-                    teamPointer.transform.localPosition = new Vector3(teamLocks[i-1].transform.position.x - 70, teamLocks[i-1].transform.position.y, teamLocks[i-1].transform.position.z);
+                    teamLocks[i].SetActive(false);
+                    teamPointer.transform.parent = teamLocks[i].transform.parent.transform;
+                    teamPointer.transform.localPosition = new Vector3(teamLocks[i].transform.position.x - 70, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
 
-                    // The next lock is teamLocks[i], the slot just after this one-based team.
-                    if (i < limit)
+                    // The next lock is teamLocks[i + 1], the slot just after this team.
+                    if (i + 1 < limit)
                     {
-                        watchVideoButtonSprite.transform.parent = teamLocks[i].transform.parent.transform;
-                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i].transform.position.x, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
+                        currentUnlockCountry = i + 1;
+                        watchVideoButtonSprite.transform.parent = teamLocks[i + 1].transform.parent.transform;
+                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i + 1].transform.position.x, teamLocks[i + 1].transform.position.y, teamLocks[i + 1].transform.position.z);
                     }
                     else
                     {
@@ -452,7 +452,7 @@ public class WorldMapMenuListener : MonoBehaviour {
                 }
                 else
                 {
-                    teamLocks[i-1].SetActive(true);
+                    teamLocks[i].SetActive(true);
                 }
             }
         }
