@@ -151,6 +151,11 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb) EngineHost.Call(mb, methodName, value);
 		}
 
+		public static GameObject Find(string name)
+		{
+			return EngineHost.scene.Find(go => go.name == name && go.activeInHierarchy);
+		}
+
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in EngineHost.scene)
