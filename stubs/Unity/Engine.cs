@@ -22,7 +22,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string identifier = "com.examplegames.app.real.beach.basketball.game";
-		// Scenes are not rebuilt: loading one records its name.
+		// Scenes are not rebuilt: the host sets the open scene and loading one records its name.
 		public static string loadedLevelName;
 		public static readonly List<string> openedURLs = new List<string>();
 		static string dataPath = Path.Combine(Path.GetTempPath(), "Assembly-CSharp-data");
