@@ -35,7 +35,6 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
-	public bool value;
 }
 
 public class UILocalize : MonoBehaviour
