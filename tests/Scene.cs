@@ -31,7 +31,6 @@ public abstract class SceneTest : IDisposable
 		ControllerScript.winningTeam = null;
 		ControllerScript.team2Name = "";
 		AnalyticConstants.InitalCalls();
-		Localization.dictionary.Clear();
 		LevelsMap.stars.Clear();
 	}
 
