@@ -34,14 +34,18 @@ public class AdController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A map level reward unlocks the next opponent; from the coins alert it adds coins.
+	/// A map level reward unlocks the next opponent and shows that continent's teams again; from
+	/// the coins alert it adds coins and refreshes the header bar.
 	/// </summary>
 	void rewardedVideoWatched() {
 		if (GameConstants.rewardCurrentState == GameConstants.AdRewardStates.MapLevel) {
 			Debug.Log("Reward callback");
 			WorldMapMenuListener.share.unlockCountry();
+			WorldMapMenuListener.share.SelectContinentAgain(GameConstants.selectedContinent);
 		} else {
 			GameConstants.updateCoins(GameConstants.getCoins() + rewardedVideoCoins);
+			if (GameObject.FindGameObjectWithTag("HeaderMenu") != null)
+				GameObject.FindGameObjectWithTag("HeaderMenu").GetComponent<HeaderBarListener>().updateTeam();
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System;
 
 /// <summary>
 /// The script of SubMenus/AlertDialog. The opener sets the statics before creating the dialog and
-/// listens to the events.
+/// listens to the events. Closing drops every listener, so a dialog answers only its opener.
 /// </summary>
 public class AlertDialogManager : MonoBehaviour {
 
@@ -20,6 +20,7 @@ public class AlertDialogManager : MonoBehaviour {
 	void Start () {
 		descriptionLabel.text = descriptionText;
 		prizeLabel.text = string.Empty + prizeValue;
+		prizeLabel.gameObject.SetActive(prizeValue != 0);
 		closeButton.SetActive(enableCloseButton);
 	}
 
@@ -27,7 +28,7 @@ public class AlertDialogManager : MonoBehaviour {
 		if (AlertDialogConfirmButtonClicked != null) {
 			AlertDialogConfirmButtonClicked();
 		}
-		Destroy(transform.root.gameObject);
+		Close();
 	}
 
 	/// <summary>
@@ -37,6 +38,13 @@ public class AlertDialogManager : MonoBehaviour {
 		if (AlertDialogCancelButtonClicked != null) {
 			AlertDialogCancelButtonClicked();
 		}
+		Close();
+	}
+
+	private void Close() {
+		AlertDialogConfirmButtonClicked = null;
+		AlertDialogCancelButtonClicked = null;
+		prizeValue = 0;
 		Destroy(transform.root.gameObject);
 	}
 }

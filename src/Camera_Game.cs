@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The match camera: each state has its view, set in the scene.
+/// The match camera: each state has its view, set in the scene, and the camera follows it every frame.
 /// </summary>
 public class Camera_Game : MonoBehaviour {
 
@@ -15,6 +15,10 @@ public class Camera_Game : MonoBehaviour {
 	public Transform normalView;
 	public Transform lowView;
 	public Transform behindView;
+
+	void LateUpdate () {
+		updateCameraStates();
+	}
 
 	/// <summary>
 	/// Moves the camera to the view of the current state.

@@ -75,8 +75,12 @@ public class ControllerScript : MonoBehaviour {
 		return GameConstants.isEveryPlayVideoSupported;
 	}
 
+	// Set for the whole run in which the first-time flag gets recorded.
+	public static bool recordedFirstTimeThisRun;
+
 	public static void playedFirstTime() {
 		PlayerPrefs.SetInt("PlayedFirstTime", 1);
+		recordedFirstTimeThisRun = true;
 	}
 
 	/// <summary>

@@ -9,9 +9,10 @@ public class GameAnalyticsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// True until ControllerScript.playedFirstTime has been recorded.
+	/// True until ControllerScript.playedFirstTime has been recorded, and for the rest of the run
+	/// that records it.
 	/// </summary>
 	public static bool isUserPlayingFirstTime() {
-		return !ControllerScript.isPlayingFirstTime();
+		return ControllerScript.recordedFirstTimeThisRun || !ControllerScript.isPlayingFirstTime();
 	}
 }

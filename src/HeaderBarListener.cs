@@ -14,6 +14,7 @@ public class HeaderBarListener : MonoBehaviour {
 
 	public void Starter() {
 		coinsLabel.text = string.Empty + GameConstants.getCoins();
+		GameConstants.loadMySelectedTeam();
 		teamLabel.text = GameConstants.mySelectedTeam;
 	}
 

@@ -66,6 +66,7 @@ public class SelectionMenuListener : MainMenuListener
 			startWorldCup();
 		} else if(GameConstants.coinsToUnlockWorldCup <= GameConstants.getCoins()) {
 			isWorldcupGoingToUnlock =true;
+			isTournmaentGoingToUnlock = false;
 					// Subscribes to a static event. OnDestroy removes it. The flag tells the
 					// shared handler which mode was being bought.
 					AlertDialogManager.AlertDialogConfirmButtonClicked+= AlertDialogConfirmButtonClicked;

@@ -286,6 +286,17 @@ public class DialogTests : SceneTest
 	}
 
 	[Fact]
+	public void EndingAMatchCountsAsFirstTimeForTheWholeRunThatRecordsTheFlag()
+	{
+		PauseMenuListener pause = Pause(Mode.QUICK_MATCH);
+		ControllerScript.playedFirstTime();
+		pause.EndMatchButtonClicked();
+		ControllerScript.recordedFirstTimeThisRun = false;
+		Pause(Mode.QUICK_MATCH).EndMatchButtonClicked();
+		Assert.Equal(new[] { "ManuallyEndMatch:firstTime:", "ManuallyEndMatch:others:" }, Sent());
+	}
+
+	[Fact]
 	public void EndMatchSavesEachModesProgressAndRestartReloadsTheMatch()
 	{
 		Pause(Mode.QUICK_MATCH).RestartButtonClicked();

@@ -201,6 +201,7 @@ public class MatchTests : SceneTest
 		EngineHost.Frame();
 		Assert.Equal("1", hud.cameraName.text);
 		Assert.Equal(CS.NORMAL, Camera_Game.state);
+		Assert.Equal(1f, game.transform.position.x);
 		foreach (var (label, state, x) in new[] { ("2", CS.LOW_CAMERA, 2f), ("3", CS.BEHIND, 3f), ("1", CS.NORMAL, 1f) })
 		{
 			hud.changeCameraAngle();

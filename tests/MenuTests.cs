@@ -145,6 +145,15 @@ public class MenuTests : SceneTest
 		Assert.Equal("banner", Assert.Single(AdNetwork.shown));
 	}
 
+	static AlertDialogManager Alert()
+	{
+		EngineHost.Frame();
+		GameObject dialog = GameObject.Find("AlertDialog(Clone)");
+		AlertDialogManager alert = Attach<AlertDialogManager>(dialog, a => { a.descriptionLabel = Add<UILabel>("Text", dialog); a.prizeLabel = Add<UILabel>("Prize", dialog); a.closeButton = Obj("Close", dialog); });
+		EngineHost.Frame();
+		return alert;
+	}
+
 	// Too few coins (price - 1) gives the coins alert; the exact price opens the fee dialog, whose
 	// confirm takes the fee, unlocks and starts; once unlocked the mode starts at once.
 	void PaidMode(Action<SelectionMenuListener> open, int price, string key, string menuName, GameModeManager.GameMode mode, Func<SelectionMenuListener, GameObject> lockIcon)
@@ -163,14 +172,12 @@ public class MenuTests : SceneTest
 		GameConstants.updateCoins(price);
 		open(menu);
 		Assert.Contains(price + " coins", AlertDialogManager.descriptionText);
-		GameObject dialog = GameObject.Find("AlertDialog(Clone)");
-		AlertDialogManager alert = Attach<AlertDialogManager>(dialog, a => { a.descriptionLabel = Add<UILabel>("Text", dialog); a.prizeLabel = Add<UILabel>("Prize", dialog); a.closeButton = Obj("Close", dialog); });
-		EngineHost.Frame();
+		AlertDialogManager alert = Alert();
 		Assert.Equal(AlertDialogManager.descriptionText, alert.descriptionLabel.text);
 		Assert.True(root);
 		alert.ConfirmButtonClicked();
 		Opened(menuName);
-		Assert.False(dialog);
+		Assert.False(alert);
 		Assert.Equal(0, GameConstants.getCoins());
 		Assert.Equal("0", coins.text);
 		Assert.True(GameConstants.isItemUnlocked(key));
@@ -201,17 +208,52 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void CoinsAlertShowsTheShortfallAndAVideoEarnsCoins()
+	public void FeeDialogAnswersOnlyItsOpenerOnceAndForgetsItsPrize()
+	{
+		UILabel coins = Add<UILabel>("Coins");
+		Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = coins; h.teamLabel = Add<UILabel>("Team"); });
+		GameConstants.updateCoins(1500);
+		SelectionMenuListener menu = Selection();
+		menu.Opentournament();
+		AlertDialogManager fee = Alert();
+		Assert.True(fee.prizeLabel.gameObject.activeSelf);
+		fee.CancelButtonClicked();
+		menu.OpenWorldCup();
+		Alert().ConfirmButtonClicked();
+		Opened("WorldMapMenu(Clone)");
+		Assert.True(GameConstants.isWorldcupUnlocked());
+		Assert.False(GameConstants.isTournamentUnlock());
+		Assert.Equal("500", coins.text);
+		menu = Selection();
+		menu.Opentournament();
+		Alert().CancelButtonClicked();
+		menu.Opentournament();
+		Alert().ConfirmButtonClicked();
+		Opened("TournamentLevelsMenu(Clone)");
+		Assert.Equal(0, GameConstants.getCoins());
+		Assert.True(GameConstants.isTournamentUnlock());
+		UnityEngine.Object.Instantiate(Resources.Load("SubMenus/AlertDialog"));
+		Assert.False(Alert().prizeLabel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CoinsAlertShowsTheShortfallAndAVideoEarnsCoinsTheHeaderShowsWithTheSavedTeam()
 	{
 		CoinsAlertMenuListener.itemCost = 500;
 		CoinsAlertMenuListener.itemName = "Tournament Mode";
 		Add<AdController>("Ads", null, "UI");
+		GameConstants.saveMySelectedTeam("Asia", 1);
+		GameConstants.mySelectedTeam = null;
+		UILabel coins = Add<UILabel>("Coins"), team = Add<UILabel>("Team");
+		Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = coins; h.teamLabel = team; });
 		CoinsAlertMenuListener alert = CoinsAlert();
 		Assert.Equal("500", alert.itemCostLabel.text);
 		Assert.Equal("Tournament Mode", alert.itemNameLabel.text);
 		Assert.StartsWith("400 More Needed", alert.descriptionLabel.text);
 		alert.WatchVideoAdsClicked();
 		Assert.Equal(100 + AdController.rewardedVideoCoins, GameConstants.getCoins());
+		Assert.Equal(GameConstants.getCoins().ToString(), coins.text);
+		Assert.Equal("Japan", team.text);
 		Assert.StartsWith("400 ", alert.descriptionLabel.text);
 		EngineHost.Run(2);
 		Assert.StartsWith(400 - AdController.rewardedVideoCoins + " More Needed", alert.descriptionLabel.text);
@@ -248,7 +290,7 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void RewardedVideoUnlocksTheNextTeamAsSelectContinentAgainShows()
+	public void RewardedVideoUnlocksTheNextTeamAndShowsTheContinentsTeams()
 	{
 		Add<AdController>("Ads", null, "UI");
 		WorldMapMenuListener map = Map();
@@ -257,9 +299,8 @@ public class MenuTests : SceneTest
 		map.watchVideoButton();
 		Assert.True(GameConstants.isItemUnlocked("America_1"));
 		Assert.Equal(GameConstants.AdRewardStates.Insufficient, GameConstants.rewardCurrentState);
-		Assert.True(conts.activeSelf);
-		Assert.False(countries.activeSelf);
-		map.SelectContinentAgain("America");
+		Assert.False(conts.activeSelf);
+		Assert.True(countries.activeSelf);
 		Shows(ControllerScript.AmericanTeams);
 		TeamLocks(1, locks[2].transform.parent.gameObject);
 	}

@@ -30,6 +30,7 @@ public abstract class SceneTest : IDisposable
 		ControllerScript.matchDraw = false;
 		ControllerScript.winningTeam = null;
 		ControllerScript.team2Name = "";
+		ControllerScript.recordedFirstTimeThisRun = false;
 		AnalyticConstants.InitalCalls();
 		LevelsMap.stars.Clear();
 	}
