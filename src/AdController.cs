@@ -44,8 +44,10 @@ public class AdController : MonoBehaviour {
 			WorldMapMenuListener.share.SelectContinentAgain(GameConstants.selectedContinent);
 		} else {
 			GameConstants.updateCoins(GameConstants.getCoins() + rewardedVideoCoins);
-			if (GameObject.FindGameObjectWithTag("HeaderMenu") != null)
-				GameObject.FindGameObjectWithTag("HeaderMenu").GetComponent<HeaderBarListener>().updateTeam();
+			GameObject header = GameObject.FindGameObjectWithTag("HeaderMenu");
+			if (header != null) {
+				header.GetComponent<HeaderBarListener>().updateTeam();
+			}
 		}
 	}
 }

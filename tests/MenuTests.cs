@@ -145,6 +145,11 @@ public class MenuTests : SceneTest
 		Assert.Equal("banner", Assert.Single(AdNetwork.shown));
 	}
 
+	static HeaderBarListener Header()
+	{
+		return Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = Add<UILabel>("Coins"); h.teamLabel = Add<UILabel>("Team"); });
+	}
+
 	static AlertDialogManager Alert()
 	{
 		EngineHost.Frame();
@@ -158,8 +163,7 @@ public class MenuTests : SceneTest
 	// confirm takes the fee, unlocks and starts; once unlocked the mode starts at once.
 	void PaidMode(Action<SelectionMenuListener> open, int price, string key, string menuName, GameModeManager.GameMode mode, Func<SelectionMenuListener, GameObject> lockIcon)
 	{
-		UILabel coins = Add<UILabel>("Coins");
-		Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = coins; h.teamLabel = Add<UILabel>("Team"); });
+		UILabel coins = Header().coinsLabel;
 		GameConstants.updateCoins(price - 1);
 		SelectionMenuListener menu = Selection();
 		EngineHost.Frame();
@@ -210,8 +214,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void FeeDialogAnswersOnlyItsOpenerOnceAndForgetsItsPrize()
 	{
-		UILabel coins = Add<UILabel>("Coins");
-		Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = coins; h.teamLabel = Add<UILabel>("Team"); });
+		UILabel coins = Header().coinsLabel;
 		GameConstants.updateCoins(1500);
 		SelectionMenuListener menu = Selection();
 		menu.Opentournament();
@@ -244,16 +247,15 @@ public class MenuTests : SceneTest
 		Add<AdController>("Ads", null, "UI");
 		GameConstants.saveMySelectedTeam("Asia", 1);
 		GameConstants.mySelectedTeam = null;
-		UILabel coins = Add<UILabel>("Coins"), team = Add<UILabel>("Team");
-		Attach<HeaderBarListener>(Obj("Header", null, "HeaderMenu"), h => { h.coinsLabel = coins; h.teamLabel = team; });
+		HeaderBarListener header = Header();
 		CoinsAlertMenuListener alert = CoinsAlert();
 		Assert.Equal("500", alert.itemCostLabel.text);
 		Assert.Equal("Tournament Mode", alert.itemNameLabel.text);
 		Assert.StartsWith("400 More Needed", alert.descriptionLabel.text);
 		alert.WatchVideoAdsClicked();
 		Assert.Equal(100 + AdController.rewardedVideoCoins, GameConstants.getCoins());
-		Assert.Equal(GameConstants.getCoins().ToString(), coins.text);
-		Assert.Equal("Japan", team.text);
+		Assert.Equal(GameConstants.getCoins().ToString(), header.coinsLabel.text);
+		Assert.Equal("Japan", header.teamLabel.text);
 		Assert.StartsWith("400 ", alert.descriptionLabel.text);
 		EngineHost.Run(2);
 		Assert.StartsWith(400 - AdController.rewardedVideoCoins + " More Needed", alert.descriptionLabel.text);
