@@ -39,11 +39,11 @@ public class HudmanagerScript : MonoBehaviour
 		
 		ballComponent = sphere.GetComponent<Sphere> () ;
 		inGame = ((InGameState)Camera.main.GetComponent (typeof(InGameState)));
-		dunkNo.text = string.Empty + inGame.totalPlayerDunks;
 		if(GameModeManager.mode == GameModeManager.GameMode.Level2)
 		{ 
 			inGame.totalPlayerDunks = 10;
 		}
+		dunkNo.text = string.Empty + inGame.totalPlayerDunks;
 	}
 
 	void  Update() 
@@ -84,7 +84,7 @@ public class HudmanagerScript : MonoBehaviour
 			playerDunkTexture [0].SetActive (false);
 			playerDunkTexture [1].SetActive (false);
 		} 
-		if (GameModeManager.mode != GameModeManager.GameMode.TRAINING || GameModeManager.mode == GameModeManager.GameMode.Level2 || GameModeManager.mode!= GameModeManager.GameMode.Level1 || TrainingPopUps.state == TrainingPopUps.TutorialState.FINISHED){
+		if ((GameModeManager.mode != GameModeManager.GameMode.TRAINING || GameModeManager.mode == GameModeManager.GameMode.Level2) && GameModeManager.mode!= GameModeManager.GameMode.Level1 || TrainingPopUps.state == TrainingPopUps.TutorialState.FINISHED){
 			// The dunk button uses a tighter range (9 units) than the hint. It also needs a
 			// player-team owner who is not in a throw-in, and at least one dunk left.
 			if(ballComponent.goalDistanceFromPlayer < 9.0f && ballComponent.owner != null && ballComponent.owner.tag.Equals("PlayerTeam") && ballComponent.owner.GetComponent<Player>().state != Player.Player_State.THROW_IN && inGame.totalPlayerDunks > 0)

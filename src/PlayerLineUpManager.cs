@@ -149,12 +149,14 @@ public class PlayerLineUpManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Adds ten freshly randomized players after loading the save. This leaves the saved players
-	/// first, and indices 0-9 still read them.
+	/// Loads the save. Ten freshly randomized players are added only while the roster holds fewer
+	/// than ten, so a saved roster is kept as it is.
 	/// </summary>
 	public void loadPlayerList(){ 
 
 		PlayerListStorage.plistLoad( );
+		if(GameConstants.teamPlayerList.Count >= 10)
+			return;
 		TeamManagement tmObject; 
 		for(int i=0;i<5;i++){ 
 		// Starters roll aggression in 30-49 and the other stats in 40-59, because the integer

@@ -43,12 +43,13 @@ public class PlayerListStorage : MonoBehaviour {
 		{ 
 		BinaryFormatter binaryFormatter = new BinaryFormatter();
 		binaryFormatter.Binder = new PlayerListBinder();
-		FileStream fileStream = File.Open(Application.persistentDataPath+ "/PlayerListInfo.dat" , FileMode.Open );
+		using(FileStream fileStream = File.Open(Application.persistentDataPath+ "/PlayerListInfo.dat" , FileMode.Open )){
 		GameConstants.teamPlayerList = (ArrayList)binaryFormatter.Deserialize(fileStream);
 		
 			for(int i=0;i<GameConstants.teamPlayerList.Count;i++){
 			TeamManagement tp = (TeamManagement)GameConstants.teamPlayerList[i];}
 		fileStream.Close();
+		}
 		}
 	}
 

@@ -55,8 +55,9 @@ public class PlayerSkillsManager : MonoBehaviour {
 		uiLabels[2].text =((tm.Aggression + tm.BallControl+tm.Dribling+tm.Physical)/4f).ToString("f0")+"%";
 		uiLabels[3].text = GameConstants.mySelectedTeam;
 		
-		// The upgrade button hides only when all four stats are 90 or higher.
-		if(tm.Aggression >=90 && tm.Dribling >=90 && tm.Physical >=90 && tm.BallControl >=90 )
+		// The upgrade button hides only when all four stats are above 90, as the upgrade pack
+		// then has nothing to raise.
+		if(tm.Aggression >90 && tm.Dribling >90 && tm.Physical >90 && tm.BallControl >90 )
 			upgradeButton.SetActive(false);
 		else
 			upgradeButton.SetActive(true);

@@ -235,9 +235,9 @@ public class WorldMapMenuListener : MonoBehaviour {
 					GameConstants.lastCountryUnlocked = i;
                     teamLocks[i].SetActive(false);
                     teamPointer.transform.parent = teamLocks[i].transform.parent.transform;
-                    // World x and y are written into a local position, with the pointer 70 units
-                    // to the left of the lock.
-                    teamPointer.transform.localPosition = new Vector3(teamLocks[i].transform.position.x - 70, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
+                    // The pointer sits 70 units to the left of the lock, in the lock's parent's
+                    // local space.
+                    teamPointer.transform.localPosition = new Vector3(teamLocks[i].transform.localPosition.x - 70, teamLocks[i].transform.localPosition.y, teamLocks[i].transform.localPosition.z);
 
                     // Example: with 5 teams, unlocking index 4 leaves no next team, so the video
                     // button is hidden.
@@ -246,7 +246,7 @@ public class WorldMapMenuListener : MonoBehaviour {
                         // Remembers which team the rewarded video will unlock.
                         currentUnlockCountry = i + 1;
                         watchVideoButtonSprite.transform.parent = teamLocks[i + 1].transform.parent.transform;
-                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i + 1].transform.position.x, teamLocks[i + 1].transform.position.y, teamLocks[i + 1].transform.position.z);
+                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i + 1].transform.localPosition.x, teamLocks[i + 1].transform.localPosition.y, teamLocks[i + 1].transform.localPosition.z);
                     }
                     else
                     {
@@ -436,14 +436,14 @@ public class WorldMapMenuListener : MonoBehaviour {
 					GameConstants.lastCountryUnlocked = i;
                     teamLocks[i].SetActive(false);
                     teamPointer.transform.parent = teamLocks[i].transform.parent.transform;
-                    teamPointer.transform.localPosition = new Vector3(teamLocks[i].transform.position.x - 70, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
+                    teamPointer.transform.localPosition = new Vector3(teamLocks[i].transform.localPosition.x - 70, teamLocks[i].transform.localPosition.y, teamLocks[i].transform.localPosition.z);
 
                     // The next lock is teamLocks[i + 1], the slot just after this team.
                     if (i + 1 < limit)
                     {
                         currentUnlockCountry = i + 1;
                         watchVideoButtonSprite.transform.parent = teamLocks[i + 1].transform.parent.transform;
-                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i + 1].transform.position.x, teamLocks[i + 1].transform.position.y, teamLocks[i + 1].transform.position.z);
+                        watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i + 1].transform.localPosition.x, teamLocks[i + 1].transform.localPosition.y, teamLocks[i + 1].transform.localPosition.z);
                     }
                     else
                     {

@@ -193,7 +193,7 @@ public class SquadTests : SceneTest
 	[Fact]
 	public void SkillsPanelShowsBuyForUnlockedAndLockWithPriceForLocked()
 	{
-		Save(i => i == 5 ? 90 : 59);
+		Save(i => i == 5 ? 91 : 59, P(7, 90, 95, 95, 95));
 		GameConstants.unlockItem("Players5");
 		Squad();
 		sl.selectedSubPlayer(subs[0]);
@@ -203,6 +203,8 @@ public class SquadTests : SceneTest
 		Assert.True(lk.activeSelf && up.activeSelf && ptr.activeSelf);
 		Assert.False(buy.activeSelf);
 		Assert.Equal("" + GameConstants.PlayerPrice[6], sk.price.text);
+		sl.selectedSubPlayer(subs[2]);
+		Assert.True(up.activeSelf);
 	}
 
 	[Fact]
@@ -265,7 +267,7 @@ public class SquadTests : SceneTest
 	}
 
 	[Fact]
-	public void NewRosterRollsStartersBelowSubstitutesAndARefreshKeepsItsFirstTen()
+	public void NewRosterRollsStartersBelowSubstitutesAndARefreshKeepsItsTen()
 	{
 		Squad();
 		float[] first = new float[10];
@@ -278,7 +280,8 @@ public class SquadTests : SceneTest
 			first[i] = tm.Aggression + tm.Dribling + tm.Physical + tm.BallControl;
 		}
 		lm.OnGameRefresh();
-		Assert.Equal(20, GameConstants.teamPlayerList.Count);
+		PlayerListStorage.plistLoad();
+		Assert.Equal(10, GameConstants.teamPlayerList.Count);
 		for (int i = 0; i < 10; i++) Assert.Equal(first[i], Slot(i).Aggression + Slot(i).Dribling + Slot(i).Physical + Slot(i).BallControl);
 	}
 
