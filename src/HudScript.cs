@@ -12,22 +12,22 @@ public class HudScript : MonoBehaviour {
 		{
 			if(gameObject.name == "Team1Name")
 			{
-				((UILabel)gameObject.GetComponent(typeof(UILabel))).text = GameConstants.mySelectedTeam.Substring(0,3).ToUpper();
+				gameObject.GetComponent<UILabel>().text = GameConstants.mySelectedTeam.Substring(0,3).ToUpper();
 			}
 			else if(gameObject.name == "Team2Name")
 			{
-				((UILabel)gameObject.GetComponent(typeof(UILabel))).text = ControllerScript.team2Name.Substring(0,3).ToUpper();
+				gameObject.GetComponent<UILabel>().text = ControllerScript.team2Name.Substring(0,3).ToUpper();
 			}
 		}
 		else
 		{
 			if(gameObject.name == "Team1Name")
 			{
-				((UILabel)gameObject.GetComponent(typeof(UILabel))).text = GameConstants.mySelectedTeam.Substring(0,3).ToUpper();
+				gameObject.GetComponent<UILabel>().text = GameConstants.mySelectedTeam.Substring(0,3).ToUpper();
 			}
 			if(gameObject.name == "Team2Name")
 			{
-				((UILabel)gameObject.GetComponent(typeof(UILabel))).text = string.Empty;
+				gameObject.GetComponent<UILabel>().text = string.Empty;
 			}
 		}
 	}

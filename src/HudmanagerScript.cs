@@ -38,7 +38,7 @@ public class HudmanagerScript : MonoBehaviour
 		cameraName.text = string.Empty + cameraCount;
 		
 		ballComponent = sphere.GetComponent<Sphere> () ;
-		inGame = ((InGameState)Camera.main.GetComponent (typeof(InGameState)));
+		inGame = Camera.main.GetComponent<InGameState>();
 		if(GameModeManager.mode == GameModeManager.GameMode.Level2)
 		{ 
 			inGame.totalPlayerDunks = 10;
@@ -118,9 +118,9 @@ public class HudmanagerScript : MonoBehaviour
 	
 	public void goo()
 	{
-		if((sphere.GetComponent<SphereCollider>() as SphereCollider).enabled ==false)
+		if(sphere.GetComponent<SphereCollider>().enabled ==false)
 		{ 
-			(sphere.GetComponent<SphereCollider>() as SphereCollider).enabled = true ;
+			sphere.GetComponent<SphereCollider>().enabled = true ;
 		} 
 	}
 	
@@ -217,6 +217,6 @@ public class HudmanagerScript : MonoBehaviour
 		{
 			Camera_Game.state = Camera_Game.CameraState.NORMAL;
 		} 
-		((Camera_Game)(Camera.main.GetComponent(typeof(Camera_Game)))).updateCameraStates();
+		Camera.main.GetComponent<Camera_Game>().updateCameraStates();
 	} 
 }

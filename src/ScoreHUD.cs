@@ -12,11 +12,11 @@ public class ScoreHUD : MonoBehaviour {
 		// 8". The others show only the local score.
 		if(GameModeManager.mode != GameModeManager.GameMode.TRAINING && GameModeManager.mode != GameModeManager.GameMode.Level4 && GameModeManager.mode != GameModeManager.GameMode.Level2 && GameModeManager.mode != GameModeManager.GameMode.Level1)
 		{
-			((UILabel)gameObject.GetComponent(typeof(UILabel))).text = inGame.score_local +" - "+inGame.score_visiting;
+			gameObject.GetComponent<UILabel>().text = inGame.score_local +" - "+inGame.score_visiting;
 		}
 		else
 		{
-			((UILabel)gameObject.GetComponent(typeof(UILabel))).text = inGame.score_local +string.Empty;
+			gameObject.GetComponent<UILabel>().text = inGame.score_local +string.Empty;
 		}
 	}
 }

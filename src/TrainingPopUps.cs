@@ -146,7 +146,7 @@ public class TrainingPopUps : MonoBehaviour
 	{
 		if(GameModeManager.mode!= GameModeManager.GameMode.Level2)
 		{
-			((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).resetMyPlayerPositions();
+			Camera.main.gameObject.GetComponent<InGameState>().resetMyPlayerPositions();
 		}
 		state = TutorialState.SHOOT_PERFORMED;
 		shootBtn.SetActive(false);
@@ -182,7 +182,7 @@ public class TrainingPopUps : MonoBehaviour
 	public void winner()
 	{
 		bg.SetActive(false);
-		((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).notifyChallange(1);
+		Camera.main.gameObject.GetComponent<InGameState>().notifyChallange(1);
 	}
 
 	void replayTutorial()
@@ -272,7 +272,7 @@ public class TrainingPopUps : MonoBehaviour
 		//set last position
 		if(GameModeManager.mode!= GameModeManager.GameMode.Level2)
 		{
-			((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).resetMyPlayerPositions ();
+			Camera.main.gameObject.GetComponent<InGameState>().resetMyPlayerPositions ();
 		}
 		yield return new WaitForSeconds(3f);
 		message.gameObject.AddComponent<TypewriterEffect>();
@@ -292,14 +292,14 @@ public class TrainingPopUps : MonoBehaviour
 	void Update()
 	{
 		// Fires on every frame where the clock shows 25:59 and time is not stopped, not just once.
-		if(GameModeManager.mode == GameModeManager.GameMode.Level1 && ((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).scorerTime.minutes == 25 && ((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).scorerTime.seconds == 59 && Time.timeScale!= 0)
+		if(GameModeManager.mode == GameModeManager.GameMode.Level1 && Camera.main.gameObject.GetComponent<InGameState>().scorerTime.minutes == 25 && Camera.main.gameObject.GetComponent<InGameState>().scorerTime.seconds == 59 && Time.timeScale!= 0)
 		{
 			bg.SetActive(false);
-			((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).notifyChallange(0);
+			Camera.main.gameObject.GetComponent<InGameState>().notifyChallange(0);
 		}
-		if(GameModeManager.mode == GameModeManager.GameMode.Level2 && ((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).scorerTime.minutes == 25 && ((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).scorerTime.seconds == 59 && Time.timeScale!= 0)
+		if(GameModeManager.mode == GameModeManager.GameMode.Level2 && Camera.main.gameObject.GetComponent<InGameState>().scorerTime.minutes == 25 && Camera.main.gameObject.GetComponent<InGameState>().scorerTime.seconds == 59 && Time.timeScale!= 0)
 		{
-			((InGameState)Camera.main.gameObject.GetComponent(typeof(InGameState))).notifyChallange(0);
+			Camera.main.gameObject.GetComponent<InGameState>().notifyChallange(0);
 		}
 
 
