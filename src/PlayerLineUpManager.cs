@@ -69,7 +69,7 @@ public class PlayerLineUpManager : MonoBehaviour {
 
 			// Skill is the mean of the four stats, scaled to 0..1. For example, stats 40, 50, 50,
 			// 60 give 200/4/100 = 0.5.
-			players[i].GetComponentInChildren<UISlider>().value =  (tm.Aggression + tm.BallControl+tm.Dribling+tm.Physical)/4f/100f; ;
+			players[i].GetComponentInChildren<UISlider>().value =  (tm.Aggression + tm.BallControl+tm.Dribling+tm.Physical)/4f/100f;
 
 			
 			// Each starter adds value/10, so the sum over five starters ranges from 0 to 0.5.
@@ -183,7 +183,6 @@ public class PlayerLineUpManager : MonoBehaviour {
 		lineUpManager.SetActive(false);
 		PlayerSwapManager.SetActive(true);
 		PlayerSkillManager.SetActive(false);
-		TeamManagement tm = (TeamManagement )(tournament1.listPlayers[playerToSubstitute]);
 		
 	}
 	
@@ -227,7 +226,7 @@ public class PlayerLineUpManager : MonoBehaviour {
 			
 			}
 			
-			GameObject headerObject = GameObject.FindGameObjectWithTag("HeaderMenu") as GameObject;
+			GameObject headerObject = GameObject.FindGameObjectWithTag("HeaderMenu");
 			if(headerObject){
 				Destroy(headerObject.gameObject);
 			}

@@ -26,9 +26,6 @@ public class PlayerListStorage : MonoBehaviour {
 		BinaryFormatter binaryFormatter = new BinaryFormatter();
 		FileStream fileStream = File.Create(Application.persistentDataPath+ "/PlayerListInfo.dat");
 	
-		for(int i=0;i<GameConstants.teamPlayerList.Count;i++){
-		TeamManagement tp = (TeamManagement)GameConstants.teamPlayerList[i];}
-		
 		binaryFormatter.Serialize(fileStream, playerList);
 		
 		fileStream.Close();
@@ -46,8 +43,6 @@ public class PlayerListStorage : MonoBehaviour {
 		using(FileStream fileStream = File.Open(Application.persistentDataPath+ "/PlayerListInfo.dat" , FileMode.Open )){
 		GameConstants.teamPlayerList = (ArrayList)binaryFormatter.Deserialize(fileStream);
 		
-			for(int i=0;i<GameConstants.teamPlayerList.Count;i++){
-			TeamManagement tp = (TeamManagement)GameConstants.teamPlayerList[i];}
 		fileStream.Close();
 		}
 		}

@@ -37,8 +37,7 @@ public class PlayerSkillsManager : MonoBehaviour {
 		}
 		
 		GameConstants.loadMySelectedTeam ();
-		int index1 = SubstitutePlayersList.subPlayerClicked;
-		TeamManagement tm = (TeamManagement )(this.GetComponent<PlayerLineUpManager >().tournament1.listPlayers[index1]);
+		TeamManagement tm = (TeamManagement )(this.GetComponent<PlayerLineUpManager >().tournament1.listPlayers[SubstitutePlayersList.subPlayerClicked]);
 		UILabel[] uiLabels = subPlayers.GetComponentsInChildren<UILabel>();
 		
 		

@@ -278,13 +278,13 @@ public class RegionTeamSelectionMenuListener : MonoBehaviour {
         // is only recorded when isPlayingFirstTime returns false.
         if (!ControllerScript.isPlayingFirstTime())
         {
-            GameObject go = (GameObject)Instantiate(Resources.Load("Menus/MainMenu"));
+            Instantiate(Resources.Load("Menus/MainMenu"));
             ControllerScript.playedFirstTime();
             Destroy(transform.root.gameObject);                    
         }
         else
         {            
-            GameObject go = (GameObject)Instantiate(Resources.Load("Menus/MainMenu"));            
+            Instantiate(Resources.Load("Menus/MainMenu"));            
             Destroy(transform.root.gameObject);
         }
     }

@@ -8,37 +8,37 @@ public class TimeSelectionMenu : MonoBehaviour {
 	
 		// Clears the menus left by earlier screens so they do not overlap this one. Each lookup is
 		// skipped when its tag is absent.
-		GameObject UIObject = GameObject.FindGameObjectWithTag("VersusMenu") as GameObject ;
+		GameObject UIObject = GameObject.FindGameObjectWithTag("VersusMenu");
 		if(UIObject != null){
 		
 			Destroy(UIObject );
 		}
 		
-		UIObject = GameObject.FindGameObjectWithTag("ChallangeMenu") as GameObject ;
+		UIObject = GameObject.FindGameObjectWithTag("ChallangeMenu");
 		if(UIObject != null){
 		
 			Destroy(UIObject );
 		}
 		
 		
-		UIObject = GameObject.FindGameObjectWithTag("MainMenu") as GameObject ;
+		UIObject = GameObject.FindGameObjectWithTag("MainMenu");
 		if(UIObject != null){ 
 			Destroy(UIObject );
 		}
 		
 		
 		
-		UIObject = GameObject.FindGameObjectWithTag("HUD") as GameObject ;
+		UIObject = GameObject.FindGameObjectWithTag("HUD");
 		
 		if(UIObject != null){ 
 			Destroy(UIObject );
 		}
 		
-		UIObject = GameObject.FindGameObjectWithTag("MobileJoystick") as GameObject ;
+		UIObject = GameObject.FindGameObjectWithTag("MobileJoystick");
 		if(UIObject != null){ 
 			Destroy(UIObject );
 		}
-		UIObject = GameObject.FindGameObjectWithTag("End") as GameObject ;
+		UIObject = GameObject.FindGameObjectWithTag("End");
 		if(UIObject != null){ 
 			Destroy(UIObject );
 		}
@@ -82,7 +82,7 @@ public class TimeSelectionMenu : MonoBehaviour {
 	{
 		
 		// The ad state is only changed when a UI object exists.
-		GameObject UIObject = GameObject.FindGameObjectWithTag ("UI") as GameObject;
+		GameObject UIObject = GameObject.FindGameObjectWithTag ("UI");
 		if (UIObject != null) {
 			AdConstants.currentState = AdConstants.States.OnMainMenu;
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState(); 

@@ -263,7 +263,7 @@ public class WorldMapMenuListener : MonoBehaviour {
         {            
             AlertDialogManager.descriptionText = "win against all the team of current region to unlock me.";
             AlertDialogManager.enableCloseButton = true;
-            GameObject go = (GameObject)Instantiate(Resources.Load("SubMenus/AlertDialog"));
+            Instantiate(Resources.Load("SubMenus/AlertDialog"));
         }
     }
 
@@ -306,7 +306,7 @@ public class WorldMapMenuListener : MonoBehaviour {
             ControllerScript.team2Name = ControllerScript.getTeamNameInt(ControllerScript.team2);
             // Loads the versus menu and destroys this whole menu root, so nothing below runs on
             // this object.
-            GameObject go = (GameObject)Instantiate(Resources.Load("Menus/VersusMenu"));
+            Instantiate(Resources.Load("Menus/VersusMenu"));
             Destroy(transform.root.gameObject);
         }
         else
@@ -325,7 +325,7 @@ public class WorldMapMenuListener : MonoBehaviour {
     {
         if (continentParent.activeInHierarchy)
         {
-            GameObject go = (GameObject)Instantiate(Resources.Load("Menus/MainMenu"));
+            Instantiate(Resources.Load("Menus/MainMenu"));
             Destroy(transform.root.gameObject);
         }
         else
@@ -460,7 +460,7 @@ public class WorldMapMenuListener : MonoBehaviour {
         {            
             AlertDialogManager.descriptionText = "win against all the team of current region to unlock me.";
             AlertDialogManager.enableCloseButton = true;
-            GameObject go = (GameObject)Instantiate(Resources.Load("SubMenus/AlertDialog"));
+            Instantiate(Resources.Load("SubMenus/AlertDialog"));
         }
     }
 
