@@ -43,8 +43,8 @@ public class CoinsAlertMenuListener : MonoBehaviour {
 		Debug.Log("Watch Video Ad");
 		// Tags the reward with its source so the ad reward knows it came from this alert.
 		GameConstants.rewardCurrentState = GameConstants.AdRewardStates.Insufficient;
-		GameObject AddController = GameObject.FindGameObjectWithTag("UI");
-		if (AddController != null) {
+		GameObject ui = GameObject.FindGameObjectWithTag("UI");
+		if (ui != null) {
 			AdConstants.currentState = AdConstants.States.OnRewarded;
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
 		}

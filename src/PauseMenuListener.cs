@@ -13,8 +13,8 @@ public class PauseMenuListener : MonoBehaviour {
     void Start()
     {
 		// Ad state changes only when an object tagged UI exists.
-		GameObject AddController = GameObject.FindGameObjectWithTag("UI");
-		if (AddController != null) {
+		GameObject ui = GameObject.FindGameObjectWithTag("UI");
+		if (ui != null) {
 			AdConstants.currentState = AdConstants.States.OnPause;
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
 

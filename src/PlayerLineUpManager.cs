@@ -134,14 +134,14 @@ public class PlayerLineUpManager : MonoBehaviour {
 	/// </summary>
 	public void teamLineUp(){
 		
-		string[] tmp = new string[ControllerScript.getArrayOfPlayers.Length];
-		string[] tmp2 = new string[ControllerScript.getNumberOfPlayers.Length];
-		Array.Copy(ControllerScript.getArrayOfPlayers,tmp,ControllerScript.getArrayOfPlayers.Length );
-		Array.Copy(ControllerScript.getNumberOfPlayers,tmp2,ControllerScript.getNumberOfPlayers.Length );
+		string[] playerNames = new string[ControllerScript.getArrayOfPlayers.Length];
+		string[] playerNumbers = new string[ControllerScript.getNumberOfPlayers.Length];
+		Array.Copy(ControllerScript.getArrayOfPlayers,playerNames,ControllerScript.getArrayOfPlayers.Length );
+		Array.Copy(ControllerScript.getNumberOfPlayers,playerNumbers,ControllerScript.getNumberOfPlayers.Length );
 		
 		for( int i =0;i<10 ;i++){
-			playerListTeamArray[i] = tmp[i];
-			playerListTeamNumArray[i] = tmp2[i];
+			playerListTeamArray[i] = playerNames[i];
+			playerListTeamNumArray[i] = playerNumbers[i];
 		}
 
 		

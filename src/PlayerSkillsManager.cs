@@ -16,7 +16,7 @@ public class PlayerSkillsManager : MonoBehaviour {
 	public UILabel price;
 	
 	GameObject logo;
-	ArrayList someList = new ArrayList();
+	ArrayList swapBuffer = new ArrayList();
 	
 	/// <summary>
 	/// Fills the skill panel for the clicked substitute. The buy button is shown when that player
@@ -105,15 +105,15 @@ public class PlayerSkillsManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// someList is cleared after each swap so that index 0 always holds the current item.
+	/// swapBuffer is cleared after each swap so that index 0 always holds the current item.
 	/// </summary>
-	private ArrayList SwapPlayers(ArrayList names, int i,int j)
+	private ArrayList SwapPlayers(ArrayList players, int i,int j)
     {
-        someList.Add(names[i]);
-        names[i] = names[j];
-        names[j] = someList[0];
-		someList.Clear();
-        return names;
+        swapBuffer.Add(players[i]);
+        players[i] = players[j];
+        players[j] = swapBuffer[0];
+		swapBuffer.Clear();
+        return players;
     }
 	
 	/// <summary>

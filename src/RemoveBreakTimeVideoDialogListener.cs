@@ -8,8 +8,8 @@ public class RemoveBreakTimeVideoDialogListener : MonoBehaviour {
         iTween.ScaleFrom(alertBoxBody, iTween.Hash("x", 0, "y", 0, "z", 0, "Time", 0.6f, "ignoretimescale", true));
 		// Pause once the 0.6 second pop-in has finished.
 		Invoke("pauseGame",0.6f);
-        GameObject AddController = GameObject.FindGameObjectWithTag("UI");
-        if (AddController != null)
+        GameObject ui = GameObject.FindGameObjectWithTag("UI");
+        if (ui != null)
         {
             // Tells the ad controller the half-time summary is showing.
             AdConstants.currentState = AdConstants.States.OnHalfSummaryMenu;

@@ -344,9 +344,9 @@ public class WorldMapMenuListener : MonoBehaviour {
     {
 		// Tags the pending reward as a map unlock so the reward handler knows to unlock a team.
 		GameConstants.rewardCurrentState = GameConstants.AdRewardStates.MapLevel;
-        GameObject go1 = GameObject.FindGameObjectWithTag("UI");
+        GameObject ui = GameObject.FindGameObjectWithTag("UI");
         // With no object tagged UI, nothing happens and the reward state set above stays as it is.
-        if (go1 != null)
+        if (ui != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
