@@ -110,7 +110,7 @@ public class AndroidNativeConstants : MonoBehaviour
 	public static bool hasUserRatedApp(){
 		// load info
 		
-		return PlayerPrefs.GetInt("isAppRate", 0) == 1 ? true : false;
+		return PlayerPrefs.GetInt("isAppRate", 0) == 1;
 	}
 
 

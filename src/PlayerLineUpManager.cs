@@ -37,7 +37,7 @@ public class PlayerLineUpManager : MonoBehaviour {
 		OnGameRefresh();
 		managerAdvice.text = GameConstants.managerAdvice;
 		managerAdvice.GetComponent<UILocalize>().key = managerAdvice.text ; 
-		global::Localization.LoadAndSelect( Localization.language);
+		Localization.LoadAndSelect( Localization.language);
 		teamPrefab = GameObject.FindGameObjectWithTag("Teams");
 		
 		if(teamPrefab)

@@ -146,7 +146,7 @@ public class PlayerSkillsManager : MonoBehaviour {
 	private void showAlertBox(){
 		this.GetComponent<PlayerLineUpManager>().managerAdvice.text = "substitution successfull";
 		this.GetComponent<PlayerLineUpManager>().managerAdvice.GetComponent<UILocalize>().key = this.GetComponent<PlayerLineUpManager>().managerAdvice.text;
-		global::Localization.LoadAndSelect( Localization.language);
+		Localization.LoadAndSelect( Localization.language);
 		this.GetComponent<PlayerLineUpManager >().TeamManager.SetActive(true);
 	} 
 	
